@@ -1,0 +1,64 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void SpaceOnTheMenuLoadsTheFirstRoundWithTheMenuSound()
+    {
+        Play.Load("menu");
+        Engine.Run(0.1f, KeyCode.Space);
+        Assert.Equal("main1", SceneManager.GetActiveScene().name);
+        Assert.Contains("Menu: sound menu", Play.log.ToString());
+    }
+
+    [Fact]
+    public void RoundOneBuildsTheBoardClearsTheWinsAndCountsDownAfterFire1Once()
+    {
+        Scenes.roundCheck.p1Score = 2;
+        Scenes.roundCheck.p2Score = 3;
+        Play.Load("main1");
+        Assert.Equal(100, Engine.scene.Count(go => go.tag == "Hex"));
+        Assert.Equal((0, 0), (Scenes.roundCheck.p1Score, Scenes.roundCheck.p2Score));
+        Engine.Run(1);
+        Assert.Contains("TimerText: 30\n", Engine.Screen());
+
+        Engine.Run(0.1f, KeyCode.LeftControl);
+        Engine.Run(2.5f);
+        Assert.Contains("TimerText: 27\n", Engine.Screen());
+        Engine.Run(0.1f, KeyCode.LeftControl);
+        Assert.Single(Play.log.ToString().Split('\n'), line => line == "UICanvas: animation GameStart");
+        Assert.Contains("TimerText: 27\n", Engine.Screen());
+    }
+
+    [Fact]
+    public void OtherMovementScriptsMoveTheirObjectsByTheirKeys()
+    {
+        Play.Load("menu");
+        GameObject Mover(Type script)
+        {
+            var mover = new GameObject(script.Name, typeof(Rigidbody2D), script);
+            mover.GetComponent<Rigidbody2D>().gravityScale = 0;
+            return mover;
+        }
+        var wasd = Mover(typeof(PlayerMove));
+        var arrows = Mover(typeof(Player2Move));
+        var simple = Mover(typeof(PlayerMoveSimple));
+        simple.GetComponent<PlayerMoveSimple>().horAxis = "Horizontal1";
+        simple.GetComponent<PlayerMoveSimple>().verAxis = "Vertical1";
+
+        Engine.Run(1, KeyCode.D, KeyCode.W, KeyCode.RightArrow, KeyCode.UpArrow);
+        Assert.True(wasd.transform.position.x > 0 && wasd.transform.position.y > 0);
+        Assert.True(arrows.transform.position.x > 0 && arrows.transform.position.y > 0);
+        Assert.Equal(10, simple.transform.position.x, 0.01);
+        Assert.Equal(10, simple.transform.position.y, 0.01);
+
+        Engine.Run(1, KeyCode.A, KeyCode.S, KeyCode.LeftArrow, KeyCode.DownArrow);
+        Assert.True(wasd.transform.position.x < 0 && wasd.transform.position.y < 0);
+        Assert.True(arrows.transform.position.x < 0 && arrows.transform.position.y < 0);
+        Assert.Equal(0, simple.transform.position.x, 0.01);
+    }
+}
