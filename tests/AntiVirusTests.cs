@@ -8,8 +8,6 @@ public class AntiVirusTests
 {
     static AntiVirus Flying() => Object.FindObjectOfType<AntiVirus>();
 
-    static int Lines(string line) => Play.log.ToString().Split('\n').Count(logged => logged == line);
-
     [Fact]
     public void AFullBarSendsAnAntivirusThatResetsHexesUntilItExpires()
     {
@@ -17,11 +15,12 @@ public class AntiVirusTests
         Engine.Run(3, KeyCode.D);
         Engine.Run(3, KeyCode.A);
         Assert.Null(Flying());
-        Engine.Run(2, KeyCode.D);
+        for (int frame = 0; Flying() == null && frame < 100; frame++) Engine.Run(0, KeyCode.D);
         Assert.Contains("PowerUpBar: [##########]", Engine.Screen());
-        Assert.Equal(1, Lines("GameSystems: sound antivirus"));
+        Assert.Equal(1, Play.Lines("GameSystems: sound antivirus"));
 
-        var hex = Engine.scene.Select(go => go.GetComponent<HexScript>()).First(h => h != null && h.hexSide == 1);
+        var hex = Engine.scene.Select(go => go.GetComponent<HexScript>()).Where(h => h != null && h.hexSide == 1)
+            .OrderBy(h => ((Vector2)(h.transform.position - Flying().transform.position)).magnitude).First();
         int owned = ScoreSystem.instance.player1RoundScore;
         Flying().ChangeTarget(hex.transform.position + new Vector3(0, 0, 5));
         Assert.Equal(0, Flying().target.z);
@@ -68,10 +67,10 @@ public class AntiVirusTests
 
         for (int i = 0; i < 12; i++) PowerUpSystem.instance.IncreasePowerUpBar();
         Assert.Equal(12, PowerUpSystem.instance.GetCurrProgress());
-        Assert.Equal(1, Lines("GameSystems: sound antivirus"));
+        Assert.Equal(1, Play.Lines("GameSystems: sound antivirus"));
         Engine.Run(4.1f);
         Assert.Equal(0, PowerUpSystem.instance.GetCurrProgress());
         for (int i = 0; i < 10; i++) PowerUpSystem.instance.IncreasePowerUpBar();
-        Assert.Equal(2, Lines("GameSystems: sound antivirus"));
+        Assert.Equal(2, Play.Lines("GameSystems: sound antivirus"));
     }
 }

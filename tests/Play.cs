@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -20,6 +21,9 @@ static class Play
         SceneManager.LoadScene(scene);
         Engine.Run(0);
     }
+
+    /// <summary>How many log lines read exactly so.</summary>
+    public static int Lines(string line) => log.ToString().Split('\n').Count(logged => logged == line);
 
     /// <summary>Loads a round scene and starts its countdown with Fire1.</summary>
     public static void StartRound(string scene)

@@ -7,8 +7,6 @@ public class PlayerTests
 {
     static GameObject Player(int playerNo) => playerNo == 1 ? Object.FindObjectOfType<GameController>().player1 : Object.FindObjectOfType<GameController>().player2;
 
-    static int Lines(string line) => Play.log.ToString().Split('\n').Count(logged => logged == line);
-
     [Fact]
     public void PlayersMoveByTheirAxesAndInBallModeUnderPhysics()
     {
@@ -42,7 +40,7 @@ public class PlayerTests
         move.currState = PlayerMoveVariant.PlayerMovementState.Ball;
         move.SwitchMovementType("ball");
         Engine.Run(1.5f, KeyCode.W);
-        Assert.Equal(2, Lines("Jumping"));
+        Assert.Equal(2, Play.Lines("Jumping"));
     }
 
     [Fact]
@@ -51,7 +49,7 @@ public class PlayerTests
         Play.StartRound("main1");
         Engine.Run(2, KeyCode.D);
         Assert.Equal(5, ScoreSystem.instance.player1RoundScore);
-        Assert.Equal(5, Lines("Player1: sound claim1"));
+        Assert.Equal(5, Play.Lines("Player1: sound claim1"));
         Engine.Run(2.8f, KeyCode.LeftArrow);
         var hexes = Engine.scene.Select(go => go.GetComponent<HexScript>()).Where(hex => hex != null).ToList();
         var score = ScoreSystem.instance;
@@ -59,7 +57,7 @@ public class PlayerTests
         Assert.Equal(hexes.Count(hex => hex.hexSide == 2), score.player2RoundScore);
         Assert.Equal((3, 7), (score.player1RoundScore, score.player2RoundScore));
         Assert.All(hexes, hex => Assert.Equal(new[] { ". hex", "1 hex", "2 hex" }[hex.hexSide], hex.GetComponent<SpriteRenderer>().sprite.name));
-        Assert.Equal(7, Lines("Player2: sound claim2"));
+        Assert.Equal(7, Play.Lines("Player2: sound claim2"));
     }
 
     [Fact]
@@ -70,7 +68,7 @@ public class PlayerTests
         var player1 = Player(1).GetComponent<TransmissionAbility>();
         var player2 = Player(2).GetComponent<TransmissionAbility>();
         var score = ScoreSystem.instance;
-        int Flips() => Lines("Hex(Clone): animation flip");
+        int Flips() => Play.Lines("Hex(Clone): animation flip");
 
         hex.CheckHexPlayer(1);
         hex.PlayerCollision(player1);

@@ -12,7 +12,7 @@ public class StartTests
         Play.Load("menu");
         Engine.Run(0.1f, KeyCode.Space);
         Assert.Equal("main1", SceneManager.GetActiveScene().name);
-        Assert.Contains("Menu: sound menu", Play.log.ToString());
+        Assert.Equal(1, Play.Lines("Menu: sound menu"));
     }
 
     [Fact]
@@ -30,7 +30,7 @@ public class StartTests
         Engine.Run(2.5f);
         Assert.Contains("TimerText: 27\n", Engine.Screen());
         Engine.Run(0.1f, KeyCode.LeftControl);
-        Assert.Single(Play.log.ToString().Split('\n'), line => line == "UICanvas: animation GameStart");
+        Assert.Equal(1, Play.Lines("UICanvas: animation GameStart"));
         Assert.Contains("TimerText: 27\n", Engine.Screen());
     }
 
