@@ -7,7 +7,7 @@ public static class Scenes
 {
     /// <summary>The one asset that every round scene is handed, so round wins carry between them.</summary>
     public static readonly PlayerRoundAsset roundCheck = new PlayerRoundAsset();
-    public static readonly float[] roundTimes = { 30, 35, 40, 45 };
+    static readonly float[] roundTimes = { 30, 35, 40, 45 };
 
     public static void Register()
     {

@@ -74,11 +74,11 @@ namespace UnityEngine
 
         /// <summary>A new object joins the active scene with a Transform (a RectTransform where asked)
         /// and the components named, in that order.</summary>
-        public GameObject(string name = "GameObject", params Type[] components)
+        public GameObject(string name = "GameObject", params Type[] componentTypes)
         {
             this.name = name;
-            AddComponent(components.Contains(typeof(RectTransform)) ? typeof(RectTransform) : typeof(Transform));
-            foreach (var type in components.Where(type => !typeof(Transform).IsAssignableFrom(type))) AddComponent(type);
+            AddComponent(componentTypes.Contains(typeof(RectTransform)) ? typeof(RectTransform) : typeof(Transform));
+            foreach (var type in componentTypes.Where(type => !typeof(Transform).IsAssignableFrom(type))) AddComponent(type);
             Engine.scene.Add(this);
         }
 
