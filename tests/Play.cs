@@ -22,6 +22,8 @@ static class Play
         Engine.Run(0);
     }
 
+    public static GameController Game => UnityEngine.Object.FindObjectOfType<GameController>();
+
     /// <summary>How many log lines read exactly so.</summary>
     public static int Lines(string line) => log.ToString().Split('\n').Count(logged => logged == line);
 

@@ -1,11 +1,10 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
 
 public class PlayerTests
 {
-    static GameObject Player(int playerNo) => playerNo == 1 ? Object.FindObjectOfType<GameController>().player1 : Object.FindObjectOfType<GameController>().player2;
+    static GameObject Player(int playerNo) => playerNo == 1 ? Play.Game.player1 : Play.Game.player2;
 
     [Fact]
     public void PlayersMoveByTheirAxesAndInBallModeUnderPhysics()

@@ -2,12 +2,9 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
-using Object = UnityEngine.Object;
 
 public class RoundTests
 {
-    static GameController Game => Object.FindObjectOfType<GameController>();
-
     [Fact]
     public void TheRoundEndsOnceBelowOneSecondAndReturnLoadsTheNextWithTheWinsCarried()
     {
@@ -21,10 +18,10 @@ public class RoundTests
         Assert.Contains("ScoreText: 1 | 0\n", Engine.Screen());
         Assert.Equal(1, Play.Lines("UICanvas: animation StartFade"));
 
-        var player1 = Game.player1.transform.position;
+        var player1 = Play.Game.player1.transform.position;
         int claimed = ScoreSystem.instance.player1RoundScore;
         Engine.Run(1, KeyCode.D, KeyCode.RightArrow);
-        Assert.Equal(player1.ToString(), Game.player1.transform.position.ToString());
+        Assert.Equal(player1.ToString(), Play.Game.player1.transform.position.ToString());
         Assert.Equal(claimed, ScoreSystem.instance.player1RoundScore);
         Assert.Equal((1, 0), (Scenes.roundCheck.p1Score, Scenes.roundCheck.p2Score));
 
@@ -42,7 +39,7 @@ public class RoundTests
         Play.StartRound("main4");
         Engine.Run(45, KeyCode.A);
         Engine.Run(1, KeyCode.Return);
-        Assert.Equal(GameController.GameState.EndGame, Game.currState);
+        Assert.Equal(GameController.GameState.EndGame, Play.Game.currState);
         Assert.Equal("main4", SceneManager.GetActiveScene().name);
         Assert.False(TimerSystem.instance.b_countingDown);
         Assert.Equal((0, 0), (Scenes.roundCheck.p1Score, Scenes.roundCheck.p2Score));
@@ -71,9 +68,9 @@ public class RoundTests
         Play.Load("main3");
         const string warning = "Warning: GameState_FSM trying to change state to the same state";
         Assert.Equal(1, Play.Lines(warning));
-        Game.SwitchStates(GameController.GameState.EndGame);
-        Game.SwitchStates(GameController.GameState.EndGame);
-        Assert.Equal((GameController.GameState.GameStart, GameController.GameState.EndGame), (Game.prevState, Game.currState));
+        Play.Game.SwitchStates(GameController.GameState.EndGame);
+        Play.Game.SwitchStates(GameController.GameState.EndGame);
+        Assert.Equal((GameController.GameState.GameStart, GameController.GameState.EndGame), (Play.Game.prevState, Play.Game.currState));
         Assert.Equal(2, Play.Lines(warning));
 
         TimerSystem.instance.RoundStart(3);

@@ -95,7 +95,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        public void SendMessage(string methodName) => components.ToList().ForEach(component => Engine.Send(component, methodName));
+        public void SendMessage(string methodName, params object[] args) => components.ToList().ForEach(component => Engine.Send(component, methodName, args));
     }
 
     public class Component : Object
@@ -253,8 +253,8 @@ namespace UnityEngine
                     if (!overlap) touching.Remove((a, b));
                     else if (touching.Add((a, b)))
                     {
-                        a.gameObject.components.ToList().ForEach(c => Send(c, "OnTriggerEnter2D", b));
-                        b.gameObject.components.ToList().ForEach(c => Send(c, "OnTriggerEnter2D", a));
+                        a.gameObject.SendMessage("OnTriggerEnter2D", b);
+                        b.gameObject.SendMessage("OnTriggerEnter2D", a);
                     }
                 }
         }
