@@ -35,7 +35,7 @@ public class AntiVirus : MonoBehaviour
 
     private void AutoMoveToTarget()
     {
-        transform.Translate(transform.right * moveSpeed * Time.deltaTime);
+        transform.Translate(transform.right * moveSpeed * Time.deltaTime, Space.World);
     }
 
     private void RotateTowardsTarget()

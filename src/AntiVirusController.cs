@@ -59,7 +59,9 @@ public class AntiVirusController : MonoBehaviour
         cam = Camera.main;
         if (antiVirusIns != null)
         {
-            // A refill while one is still alive replaces it rather than adding a second.
+            // A refill while one is still alive replaces it rather than adding a second, and stops
+            // its lifetime timer so that only the new antivirus's timer removes it.
+            StopAllCoroutines();
             DestroyImmediate(antiVirusIns.gameObject); // Destroy the antivirus if it already exists before creating a new one
         }
         Vector2 rndStartPos = GetRandomPosition();
@@ -104,8 +106,8 @@ public class AntiVirusController : MonoBehaviour
         Vector3 rndWorldPos = cam.ViewportToWorldPoint(rndViewpointPos);
 
         // Move out of screen
-        rndWorldPos.x = rndViewpointPos.x > 0.5f ? rndWorldPos.x - 0.5f : rndWorldPos.x + 0.5f;
-        rndWorldPos.y = rndViewpointPos.y > 0.5f ? rndWorldPos.y - 0.5f : rndWorldPos.y + 0.5f;
+        rndWorldPos.x = rndViewpointPos.x > 0.5f ? rndWorldPos.x + 0.5f : rndWorldPos.x - 0.5f;
+        rndWorldPos.y = rndViewpointPos.y > 0.5f ? rndWorldPos.y + 0.5f : rndWorldPos.y - 0.5f;
 
 
         return rndWorldPos;

@@ -36,14 +36,13 @@ public class Player2Move : MonoBehaviour
             RB.AddForce(Vector2.up * Speed);
         }
 
-        // This else pairs only with the Down check. Any frame without Down held zeroes the
-        // velocity, even while another arrow key is held.
+        // A frame with no arrow key held zeroes the velocity.
         if (Input.GetKey(KeyCode.DownArrow))
         {
             Debug.Log("Testdown");
             RB.AddForce(Vector2.down * Speed);
         }
-        else
+        else if (!Input.GetKey(KeyCode.LeftArrow) && !Input.GetKey(KeyCode.RightArrow) && !Input.GetKey(KeyCode.UpArrow))
         {
 
             Debug.Log("Stops");

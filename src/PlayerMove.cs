@@ -35,14 +35,13 @@ public class PlayerMove : MonoBehaviour
             rb.AddForce(Vector2.up * Speed);
         }
 
-        // This else pairs only with the S check. Any frame without S held zeroes the velocity,
-        // even while A, D or W is held.
+        // A frame with none of A, D, W and S held zeroes the velocity.
         if (Input.GetKey(KeyCode.S))
         {
             Debug.Log("TestS");
             rb.AddForce(Vector2.down * Speed);
         }
-        else
+        else if (!Input.GetKey(KeyCode.A) && !Input.GetKey(KeyCode.D) && !Input.GetKey(KeyCode.W))
         {
  
             Debug.Log("Stops");

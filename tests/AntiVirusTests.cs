@@ -45,12 +45,16 @@ public class AntiVirusTests
             Engine.Run(0.1f);
             var virus = Flying();
             var start = virus.transform.position - virus.transform.right * 0.3f;
-            Assert.True(MathF.Abs(MathF.Abs(start.x) - 7.5f) < 0.01f && MathF.Abs(start.y) <= 5.5f
-                || MathF.Abs(MathF.Abs(start.y) - 5.5f) < 0.01f && MathF.Abs(start.x) <= 7.5f, $"{start}");
+            Assert.True(MathF.Abs(MathF.Abs(start.x) - 8.5f) < 0.01f && MathF.Abs(start.y) <= 6.5f
+                || MathF.Abs(MathF.Abs(start.y) - 6.5f) < 0.01f && MathF.Abs(start.x) <= 8.5f, $"{start}");
             Assert.True(MathF.Abs(virus.target.x) <= 2.5f && MathF.Abs(virus.target.y) <= 2.5f);
             Assert.Equal(virus.target.x < start.x, virus.GetComponent<SpriteRenderer>().flipY);
         }
         Assert.Single(Engine.scene, go => go.tag == "AntiVirus");
+        Engine.Run(2.5f);
+        Assert.NotNull(Flying());
+        Engine.Run(1.5f);
+        Assert.Null(Flying());
 
         var borders = Engine.scene.Where(go => go.tag == "AntiVirusBorder").Select(go => (go.transform.position.ToString(), go.transform.localScale.ToString()));
         Assert.Equal(new[] { ("(-8.50, 0.00, 0.00)", "(1.00, 12.00, 1.00)"), ("(8.50, 0.00, 0.00)", "(1.00, 12.00, 1.00)"),

@@ -51,14 +51,18 @@ public class StartTests
         simple.GetComponent<PlayerMoveSimple>().verAxis = "Vertical1";
 
         Engine.Run(1, KeyCode.D, KeyCode.W, KeyCode.RightArrow, KeyCode.UpArrow);
-        Assert.True(wasd.transform.position.x > 0 && wasd.transform.position.y > 0);
-        Assert.True(arrows.transform.position.x > 0 && arrows.transform.position.y > 0);
+        Assert.True(wasd.transform.position.x > 1 && wasd.transform.position.y > 1);
+        Assert.True(arrows.transform.position.x > 1 && arrows.transform.position.y > 1);
         Assert.Equal(10, simple.transform.position.x, 0.01);
         Assert.Equal(10, simple.transform.position.y, 0.01);
 
+        Engine.Run(0);
+        Vector3 wasdStopped = wasd.transform.position, arrowsStopped = arrows.transform.position;
+        Engine.Run(1);
+        Assert.Equal((wasdStopped.ToString(), arrowsStopped.ToString()), (wasd.transform.position.ToString(), arrows.transform.position.ToString()));
         Engine.Run(1, KeyCode.A, KeyCode.S, KeyCode.LeftArrow, KeyCode.DownArrow);
-        Assert.True(wasd.transform.position.x < 0 && wasd.transform.position.y < 0);
-        Assert.True(arrows.transform.position.x < 0 && arrows.transform.position.y < 0);
+        Assert.True(wasd.transform.position.x < wasdStopped.x && wasd.transform.position.y < wasdStopped.y);
+        Assert.True(arrows.transform.position.x < arrowsStopped.x && arrows.transform.position.y < arrowsStopped.y);
         Assert.Equal(0, simple.transform.position.x, 0.01);
     }
 }

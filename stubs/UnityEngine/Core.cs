@@ -118,6 +118,7 @@ namespace UnityEngine
         /// <summary>Runs the routine to its first yield now; Engine resumes it after the frames or game
         /// time it waits for, until it ends or this behaviour is destroyed.</summary>
         public void StartCoroutine(IEnumerator routine) => Engine.Resume(new Engine.Routine { owner = this, body = routine });
+        public void StopAllCoroutines() => Engine.Stop(this);
     }
 
     public class ScriptableObject : Object { }
@@ -141,9 +142,12 @@ namespace UnityEngine
             set => rotation = Quaternion.Euler(new Vector3(0, 0, MathF.Atan2(value.y, value.x) * Mathf.Rad2Deg));
         }
 
-        /// <summary>Moves by a world-space vector, the one every caller passes.</summary>
-        public void Translate(Vector3 translation) => position += translation;
+        /// <summary>Moves along the object's own axes, or along the world's with Space.World.</summary>
+        public void Translate(Vector3 translation, Space relativeTo = Space.Self) => position += relativeTo == Space.World ? translation
+            : right * translation.x + new Vector3(-right.y, right.x, 0) * translation.y + new Vector3(0, 0, translation.z);
     }
+
+    public enum Space { World, Self }
 
     public class RectTransform : Transform { }
 
@@ -229,6 +233,8 @@ namespace UnityEngine
                 Send(behaviour, "Start");
             }
         }
+
+        internal static void Stop(MonoBehaviour owner) => routines.RemoveAll(routine => routine.owner == owner);
 
         internal static void Resume(Routine routine)
         {
