@@ -143,8 +143,12 @@ namespace UnityEngine
         }
 
         /// <summary>Moves along the object's own axes, or along the world's with Space.World.</summary>
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self) => position += relativeTo == Space.World ? translation
-            : right * translation.x + new Vector3(-right.y, right.x, 0) * translation.y + new Vector3(0, 0, translation.z);
+        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
+        {
+            if (relativeTo == Space.World) { position += translation; return; }
+            Vector3 x = right;
+            position += x * translation.x + new Vector3(-x.y, x.x, 0) * translation.y + new Vector3(0, 0, translation.z);
+        }
     }
 
     public enum Space { World, Self }
