@@ -120,12 +120,12 @@ public class AntiVirusController : MonoBehaviour
         cam = Camera.main;
         // orthographicSize is half the visible height, so this is the full height. For example,
         // size 5 gives 10 units.
-        float camHorMeters = cam.orthographicSize * 2;
-        borderLeft.transform.localScale = borderRight.transform.localScale = new Vector3(1, camHorMeters, 1);
+        float camHeightMeters = cam.orthographicSize * 2;
+        borderLeft.transform.localScale = borderRight.transform.localScale = new Vector3(1, camHeightMeters, 1);
 
         // Width is height times aspect. For example, 10 × 16/9 ≈ 17.8 units.
-        float camVerMeters = camHorMeters * cam.aspect;
-        borderTop.transform.localScale = borderBottom.transform.localScale = new Vector3(camVerMeters, 1, 1);
+        float camWidthMeters = camHeightMeters * cam.aspect;
+        borderTop.transform.localScale = borderBottom.transform.localScale = new Vector3(camWidthMeters, 1, 1);
 
         // Each border centre sits this far beyond its camera edge.
         float borderOffset = 0.5f;
