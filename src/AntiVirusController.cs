@@ -102,12 +102,12 @@ public class AntiVirusController : MonoBehaviour
             x = Random.Range(0f, 1f);
             y = Random.Range(0, 2);
         }
-        Vector3 rndViewpointPos = new Vector3(x, y, 0);
-        Vector3 rndWorldPos = cam.ViewportToWorldPoint(rndViewpointPos);
+        Vector3 rndViewportPos = new Vector3(x, y, 0);
+        Vector3 rndWorldPos = cam.ViewportToWorldPoint(rndViewportPos);
 
         // Move out of screen
-        rndWorldPos.x = rndViewpointPos.x > 0.5f ? rndWorldPos.x + 0.5f : rndWorldPos.x - 0.5f;
-        rndWorldPos.y = rndViewpointPos.y > 0.5f ? rndWorldPos.y + 0.5f : rndWorldPos.y - 0.5f;
+        rndWorldPos.x = rndViewportPos.x > 0.5f ? rndWorldPos.x + 0.5f : rndWorldPos.x - 0.5f;
+        rndWorldPos.y = rndViewportPos.y > 0.5f ? rndWorldPos.y + 0.5f : rndWorldPos.y - 0.5f;
 
 
         return rndWorldPos;
