@@ -144,10 +144,10 @@ public class GameController : MonoBehaviour
 
                 StopPlayerInput();
 
-                // IsPlayerSkippingScore is false only on the frame Return goes down. The score
+                // IsPlayerViewingScore is false only on the frame Return goes down. The score
                 // screen therefore stays until Return, and then the next scene loads. For example,
                 // after round 2 "main3" loads.
-                if (currRound != 4 && !IsPlayerSkippingScore())
+                if (currRound != 4 && !IsPlayerViewingScore())
                 {
                     currRound++;
                     SceneManager.LoadScene("main" + currRound);
@@ -263,7 +263,7 @@ public class GameController : MonoBehaviour
     /// <summary>
     /// Returns false only on the frame Return is pressed down. Every other frame returns true.
     /// </summary>
-    bool IsPlayerSkippingScore()
+    bool IsPlayerViewingScore()
     {
         if(Input.GetKeyDown(KeyCode.Return))
         {
