@@ -216,7 +216,7 @@ namespace UnityEngine
             foreach (var behaviour in Components<MonoBehaviour>()) if (behaviour.enabled && !behaviour.destroyed) Send(behaviour, "Update");
             foreach (var routine in routines.ToList())
                 if (routine.owner.destroyed) routines.Remove(routine);
-                else if (Time.time >= routine.resumeAt) Resume(routine);
+                else if (Time.time >= routine.resumeAt && routines.Contains(routine)) Resume(routine);
         }
 
         static void Load()
